@@ -1,0 +1,59 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Loads the baking scene three seconds after every spot reports bActive.
+/// </summary>
+public class DropEvent : MonoBehaviour
+{
+
+
+    public GameObject[] obj = new GameObject[4];
+
+    private bool isAllCompeted;
+    private bool com;
+    private int num;
+    private LoadingScene load;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        load = GameObject.Find("Main Camera").GetComponent<LoadingScene>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        com = false;
+        for (int a = 0; a < obj.Length; a++)
+        {
+            // Every entry must be assigned and carry Collider, or this throws.
+            if (!obj[a].GetComponent<Collider>().bActive)
+            {
+                com = true;
+            }
+
+        }
+        if (!com)
+        {
+            isAllCompeted = true;
+        }
+        
+        if(isAllCompeted)
+        {
+            StartCoroutine(Competed());
+            // Clearing the flag does not stop the next frame from seeing all spots active again,
+            // so the coroutine starts again every frame after that.
+            isAllCompeted = false;
+        }
+    }
+
+    IEnumerator Competed()
+    {
+
+        yield return new WaitForSeconds(3);
+        load.LoadingScenes("烘焙");
+
+    }
+}

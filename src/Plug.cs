@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Grows the object by scale when SetPlug is called, then shrinks it 0.01 per frame back down to
+/// its start size.
+/// </summary>
+public class Plug : MonoBehaviour
+{
+    bool b;
+    public float scale;
+    float s;
+    // Start is called before the first frame update
+    void Start()
+    {
+        s = transform.localScale.x;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (b)
+        {
+            transform.localScale = new Vector2(transform.localScale.x - 0.01f, transform.localScale.y - 0.01f);
+
+            // The loop stops just under the start size, so the final scale can sit up to 0.01
+            // below the original.
+            if (transform.localScale.x < s)
+            {
+                b = false;
+            }
+        }
+    }
+
+    public void SetPlug()
+    {
+        b = true;
+
+        // A scale of 1 or less leaves the object at or below its start size, so the shrink ends
+        // after one frame.
+        transform.localScale = new Vector2(transform.localScale.x * scale, transform.localScale.y * scale);
+    }
+}
