@@ -1,20 +1,6 @@
 using DragonBones;
 using UnityEngine;
 
-public enum AnimaState
-{
-    IDLE,
-    TALK,
-    WALK,
-    EAT,
-    HAPPY,
-    CELEBRATE,
-    OPENINGMOUTH,
-    UPSET,
-    ANGRY,
-    SHAKEHEAD
-}
-
 /// <summary>
 /// Picks the dog's animation from thisState each frame; setAnimaState only stores the state, and
 /// the clip starts on the next Update.

@@ -1,16 +1,6 @@
 using DragonBones;
 using UnityEngine;
 
-public enum Behaviorstate
-{
-    INTIAL,
-    SPEAKING,
-    OPERATION,
-    FINISHED,
-    UNFINISHED,
-    ALLFINISHED
-}
-
 /// <summary>
 /// Higher-level dog states that map onto AnimaFSM states; each state's action runs once per entry,
 /// like AnimaFSM.

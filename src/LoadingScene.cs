@@ -43,9 +43,6 @@ public class LoadingScene : MonoBehaviour
     // 根据当前进度改变UI的模拟显示进度
     IEnumerator Start_Load(string _SceneName)
     {
-        // At this point the active scene is the loading scene itself, so BeforeSceneName becomes
-        // "LoadingScene".
-        BeforeSceneName = SceneManager.GetActiveScene().name;
         NextSceneName = _SceneName;
 
         // Waits for one frame end so the loading UI is drawn before the async load begins.
