@@ -69,6 +69,14 @@ public class Doggy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
+        // A tapped entry reports bChoose; Walk disables every entry, so the choice is taken once.
+        foreach (ButtonDown buttondown in goTargets.GetComponentsInChildren<ButtonDown>())
+        {
+            if (buttondown.enabled && buttondown.bChoose)
+            {
+                Walk(buttondown.transform.position, buttondown.name);
+                break;
+            }
+        }
     }
 }
