@@ -25,7 +25,9 @@ public class DoggyBehavior : MonoBehaviour
         obj.AddEventListener(EventObject.LOOP_COMPLETE, AnimationCompeted);
     }
 
-    bool bINTIAL;
+    // AnimaFSM starts idle by itself, so the first INTIAL needs no setup and a state another script
+    // sets at start, such as a talk, is kept.
+    bool bINTIAL = true;
     bool bSPEAKING;
     bool bOPERATION;
     bool bFINISHED;

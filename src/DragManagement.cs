@@ -169,6 +169,8 @@ public class DragManagement : MonoBehaviour {
                 {
                     curmatchCount = 0;
                     curmatchStep++;
+                    // The match is counted; the next step waits for its own.
+                    bFinish = true;
                 }
 
                 // Every completed step saves progress and shows the celebration panel 1.2 seconds

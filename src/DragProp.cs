@@ -373,7 +373,7 @@ public class DragProp : MonoBehaviour
                 arrowObj.transform.rotation = Quaternion.Euler(arrowRotation);
                 arrowObj.transform.localScale = arrowLoscal;
                 arrowObj.SetActive(true);
-                arrowObj.GetComponent<UnityArmatureComponent>().animation.Play(dragDragonName, 1);
+                arrowObj.GetComponent<UnityArmatureComponent>().animation.Play(arrowDragonName, 1);
             }
             else if (managementStage == ManagementStage.Scene5Management && arrowObj_scene5)
             {
@@ -708,6 +708,9 @@ public class DragProp : MonoBehaviour
 
             // 恢复缩放
             transform.localScale = new Vector3(returnScale, returnScale, returnScale);
+
+            // Uses are left, so the prop can be dragged again.
+            bFinish = false;
         }
 
         bMouseUp = false;

@@ -324,6 +324,8 @@ public class Scene5Management : MonoBehaviour
         {
             ss[curSmallStep].obj[j].SetActive(false);
             ss[curSmallStep].obj[j].SetActive(true);
+            // A piece glides back to where it now stands when dropped wrong.
+            ss[curSmallStep].obj[j].GetComponent<DragProp>().SetStartPosition();
         }
 
     }
