@@ -19,9 +19,7 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
@@ -148,9 +146,9 @@ namespace UnityEngine
     /// </summary>
     public class Camera : Behaviour
     {
-        public const float screenWidth = 1280f;
-        public const float screenHeight = 720f;
-        public const float pixelsPerUnit = 64f;
+        const float screenWidth = 1280f;
+        const float screenHeight = 720f;
+        const float pixelsPerUnit = 64f;
 
         public bool orthographic = true;
         public float farClipPlane = 1000f;

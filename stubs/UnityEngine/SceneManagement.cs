@@ -16,7 +16,6 @@ namespace UnityEngine
         internal string sceneName;
 
         public bool allowSceneActivation { get; set; } = true;
-        public bool isDone { get; internal set; }
     }
 }
 
@@ -29,8 +28,7 @@ namespace UnityEngine.SceneManagement
 
     public enum LoadSceneMode
     {
-        Single,
-        Additive
+        Single
     }
 
     public static class SceneManager
@@ -64,7 +62,6 @@ namespace UnityEngine.SceneManagement
             if (nextScene == null && ready != null)
             {
                 loading.Remove(ready);
-                ready.isDone = true;
                 nextScene = ready.sceneName;
             }
             string next = nextScene;
