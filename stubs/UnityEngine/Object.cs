@@ -28,15 +28,13 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)(Object)Engine.Copy(original as GameObject);
+            Transform transform = ((GameObject)(Object)original).transform;
+            return Instantiate(original, transform.position, transform.rotation);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = Engine.Copy(original as GameObject);
-            copy.transform.position = position;
-            copy.transform.rotation = rotation;
-            return (T)(Object)copy;
+            return (T)(Object)Engine.Copy((GameObject)(Object)original, position, rotation);
         }
 
         public static void Destroy(Object obj, float t = 0f)
