@@ -50,11 +50,11 @@ public static class Scenes
     /// <summary>
     /// "Main Camera", tagged MainCamera, with LoadingScene on it.
     /// </summary>
-    public static LoadingScene MainCamera(float x = 0f, float y = 0f)
+    public static LoadingScene MainCamera()
     {
-        GameObject go = Object("Main Camera", x, y);
+        GameObject go = Object("Main Camera");
         go.tag = "MainCamera";
-        go.transform.position = new Vector3(x, y, -10f);
+        go.transform.position = new Vector3(0f, 0f, -10f);
         go.AddComponent<Camera>();
         return go.AddComponent<LoadingScene>();
     }
