@@ -15,7 +15,7 @@ public class Singleton<T> : MonoBehaviour
     {
         get
         {
-            // After any instance is destroyed this returns null, so calls made during shutdown
+            // Once the kept instance is destroyed this returns null, so calls made during shutdown
             // never create a new object.
             if (applicationIsQuitting)
             {
@@ -51,11 +51,14 @@ public class Singleton<T> : MonoBehaviour
 
     private static bool applicationIsQuitting = false;
     /// <summary>
-    /// The flag is never reset, so after any destruction, including a scene unload, Instance stays
-    /// null.
+    /// Only the destruction of the kept instance (the one Instance resolves to) sets the flag, and
+    /// nothing resets it; a copy that removes itself leaves Instance as it was.
     /// </summary>
     public void OnDestroy()
     {
-        applicationIsQuitting = true;
+        if (_instance == this)
+        {
+            applicationIsQuitting = true;
+        }
     }
 }

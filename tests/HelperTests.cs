@@ -7,7 +7,7 @@ using Xunit;
 public class HelperTests
 {
     /// <summary>
-    /// The first object survives a scene load; the copy that the next scene brings removes itself.
+    /// The first object survives scene loads; the copy that each later scene brings removes itself.
     /// </summary>
     static T KeepsOne<T>() where T : MonoBehaviour
     {
@@ -15,8 +15,11 @@ public class HelperTests
         SceneManager.sceneLoaded += (scene, mode) => Scenes.Add<T>("Copy");
         T first = Scenes.Add<T>("First");
         Engine.Step();
-        SceneManager.LoadScene("MainScene");
-        Engine.Run(0.1f);
+        foreach (string scene in new[] { "MainScene", "Entry", "Scene3" })
+        {
+            SceneManager.LoadScene(scene);
+            Engine.Run(0.1f);
+        }
         Assert.True(first);
         Assert.Equal(new Object[] { first }, Object.FindObjectsOfType(typeof(T)));
         return first;
@@ -27,7 +30,7 @@ public class HelperTests
     {
         string log = Logs.Of(() => KeepsOne<SpineManager>());
         Assert.Contains("加载骨骼资源", log);
-        UnityArmatureComponent sticker = ((SpineManager)Object.FindObjectOfType(typeof(SpineManager))).CreateSpine("Sticker1LeftBottom");
+        UnityArmatureComponent sticker = SpineManager.Instance.CreateSpine("Sticker1LeftBottom");
         Assert.Equal("Sticker1LeftBottom", sticker.armature.name);
         Assert.Same(sticker.gameObject, GameObject.Find("Sticker1LeftBottom"));
     }
