@@ -101,10 +101,10 @@ public class BoyIdle : MonoBehaviour
 
     public void SetEyeBonePos(Vector2 left,Vector2 right)
     {
-        _leftEyeBone.global.x = 0;
-        _leftEyeBone.global.y = 0;
+        _leftEyeBone.global.x = left.x;
+        _leftEyeBone.global.y = left.y;
 
-        _rightEyeBone.global.x =0;
-        _rightEyeBone.global.y =0;
+        _rightEyeBone.global.x = right.x;
+        _rightEyeBone.global.y = right.y;
     }
 }

@@ -43,9 +43,10 @@ public class DropEvent : MonoBehaviour
         if(isAllCompeted)
         {
             StartCoroutine(Competed());
-            // Clearing the flag does not stop the next frame from seeing all spots active again,
-            // so the coroutine starts again every frame after that.
             isAllCompeted = false;
+            // Every spot stays active, so polling stops here and the scene is asked for once; the
+            // coroutine runs on while this is disabled.
+            enabled = false;
         }
     }
 

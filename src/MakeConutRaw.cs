@@ -102,8 +102,11 @@ public class MakeConutRaw : MonoBehaviour
     void OnTriggerExit2D(Collider2D collision)//碰触结束
     {
 
-            // Any collider leaving clears the flag, not only a spot.
-            isTrigger = false;
+            // Only the spot the needle last entered clears the flag; other colliders leave it set.
+            if (collision.gameObject == coll)
+            {
+                isTrigger = false;
+            }
 
         
 

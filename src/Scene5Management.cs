@@ -22,6 +22,8 @@ public class Scene5Management : MonoBehaviour
     public Vector3 cameraTargetPos = new Vector3(0, 0, 0);
     private Vector3 targetPos;
     private Vector3 cameraStartPos;
+    // The running zoom, so the end of a big step can stop it.
+    private IEnumerator cameraMove;
 
     [HeaderAttribute("下列内容不需要填写！")]
     public int curBigStep;
@@ -174,14 +176,15 @@ public class Scene5Management : MonoBehaviour
             camera.position = cameraStartPos;
 
             targetPos = cameraTargetPos;
-            StartCoroutine(CameraMove());
+            cameraMove = CameraMove();
+            StartCoroutine(cameraMove);
             // Perspective is needed for the move toward cameraTargetPos to look like a zoom; an
             // orthographic view keeps its size at any distance.
             camera.GetComponent<Camera>().orthographic = false;
 
             yield return new WaitForSeconds(waitTimeNextStep);
 
-            StopCoroutine(CameraMove());
+            StopCoroutine(cameraMove);
             camera.position = cameraStartPos;
             camera.GetComponent<Camera>().orthographic = true;
 
@@ -206,7 +209,8 @@ public class Scene5Management : MonoBehaviour
                     }
 
                     targetPos = cameraTargetPos;
-                    StartCoroutine(CameraMove());
+                    cameraMove = CameraMove();
+                    StartCoroutine(cameraMove);
                     camera.GetComponent<Camera>().orthographic = false;
 
                     // Runs on its own clock: the scene loads loadTime seconds from here (4 s by
@@ -215,6 +219,7 @@ public class Scene5Management : MonoBehaviour
 
                     yield return new WaitForSeconds(waitTimeNextStep);
 
+                    StopCoroutine(cameraMove);
                     camera.position = cameraStartPos;
                     camera.GetComponent<Camera>().orthographic = true;
 

@@ -54,6 +54,7 @@ public class RepairTests
         repair.step = new[]
         {
             new Scene5_BigStep { sort = new[] { Sort("Left", 2), Sort("Right", 2) } },
+            new Scene5_BigStep { sort = new[] { Sort("Middle", 1) } },
             new Scene5_BigStep { sort = new[] { Sort("Last", 1) } }
         };
         Engine.Step();
@@ -99,11 +100,21 @@ public class RepairTests
         Assert.True(Camera.main.orthographic);
         Assert.Equal(new Vector3(0f, 0f, -10f), Camera.main.transform.position);
         Assert.False(chosen.sortObj.activeSelf);
-        Scene5_SmallStep last = repair.step[1].sort[0].step[0];
-        Assert.True(last.obj.All(piece => piece.activeSelf));
+        Scene5_SmallStep middle = repair.step[1].sort[0].step[0];
+        Assert.True(middle.obj.All(piece => piece.activeSelf));
+
+        // A zoom still under way when the wait ends stops, and the camera stays where it was put back.
+        repair.cameraSpeed = 1f;
+        Place(middle.obj[0], middle.matchObj);
+        Engine.Run(2.1f);
+        Assert.Equal(2, repair.curBigStep);
+        Engine.Run(0.5f);
+        Assert.Equal(new Vector3(0f, 0f, -10f), Camera.main.transform.position);
+        Scene5_SmallStep last = repair.step[2].sort[0].step[0];
 
         Place(last.obj[0], last.matchObj);
         Engine.Run(2.8f);
+        Assert.Equal(new Vector3(0f, 0f, -10f), Camera.main.transform.position);
         Assert.Equal(0, PlayerPrefs.GetInt("scene5"));
         Engine.Run(0.3f);
         Assert.Equal(1, PlayerPrefs.GetInt("scene5"));
