@@ -25,18 +25,15 @@ public class Doggy : MonoBehaviour
     public void Walk(Vector3 targetPos,string _sceneName)    //走路
     {
         _chosenSceneName = _sceneName;
-        ButtonDown[] tempScript =  goTargets.GetComponentsInChildren<ButtonDown>();
-        foreach(ButtonDown buttondown in tempScript) 
+        foreach(ButtonDown buttondown in goTargets.GetComponentsInChildren<ButtonDown>())
         {
             buttondown.enabled = false;
         }
         doggyFront.SetActive(false); 
         doggySideWalk.SetActive(true);
-        Vector3 tempVector3 = doggySideWalk.gameObject.transform.position;
-        float tempFloat = doggySideWalk.gameObject.transform.position.y;
-         Vector3 startPosition = tempVector3;
+        Vector3 startPosition = doggySideWalk.transform.position;
         // Keeps the walker's current y; only x and z come from the target.
-        Vector3 endPosition = new Vector3(targetPos.x,tempFloat,targetPos.z);
+        Vector3 endPosition = new Vector3(targetPos.x,startPosition.y,targetPos.z);
         StartCoroutine(MoveObject_Time(startPosition, endPosition, 1.5f));
     }
 
