@@ -55,7 +55,7 @@ public class DoggyBehavior : MonoBehaviour
                 doUnfinished();
                 break;
             case Behaviorstate.ALLFINISHED:
-                doAllUnfinished();
+                doAllFinished();
                 break;
         }
     }
@@ -117,7 +117,7 @@ public class DoggyBehavior : MonoBehaviour
         }
     }
 
-    void doAllUnfinished()
+    void doAllFinished()
     {
         if (!bALLFINISHED)
         {
