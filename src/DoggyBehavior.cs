@@ -12,17 +12,17 @@ public class DoggyBehavior : MonoBehaviour
     Behaviorstate thisState;
 
     AnimaFSM _animation;
-    UnityArmatureComponent obj;
+    UnityArmatureComponent frontDoggy;
     // Start is called before the first frame update
     void Start()
     {
         _animation = this.gameObject.GetComponent<AnimaFSM>();
 
-        obj = transform.Find("frontDoggy").GetComponent<UnityArmatureComponent>();
+        frontDoggy = transform.Find("frontDoggy").GetComponent<UnityArmatureComponent>();
 
         // LOOP_COMPLETE fires after each full loop of a clip, so one-shot reactions can hand
         // control back.
-        obj.AddEventListener(EventObject.LOOP_COMPLETE, AnimationCompeted);
+        frontDoggy.AddEventListener(EventObject.LOOP_COMPLETE, AnimationCompeted);
     }
 
     // AnimaFSM starts idle by itself, so the first INTIAL needs no setup and a state another script

@@ -23,7 +23,7 @@ public class EatDonut : MonoBehaviour
 
     private DonutTouch donutTouch;
     private LoadingScene load;
-    private DragonBones.UnityArmatureComponent obj1;
+    private DragonBones.UnityArmatureComponent frontDoggy;
 
     private int number;
     private int eatnumber;
@@ -42,15 +42,15 @@ public class EatDonut : MonoBehaviour
 
         // DonutNumber is 1-based; a missing key gives 0 and index -1 throws, so the arranging
         // scene must run first.
-        Donut = Instantiate((obj[number - 1]));
+        Donut = Instantiate(obj[number - 1]);
 
         Donut.transform.position = pos;
         Donut.transform.localScale = new Vector2(scale, scale);
 
         donutTouch = Donut.GetComponent<DonutTouch>();
         load = GameObject.Find("Main Camera").GetComponent<LoadingScene>();
-        obj1 = GameObject.Find("frontDoggy").GetComponent<DragonBones.UnityArmatureComponent>();
-        obj1.AddEventListener("loopComplete", AnimationCompeted);
+        frontDoggy = GameObject.Find("frontDoggy").GetComponent<DragonBones.UnityArmatureComponent>();
+        frontDoggy.AddEventListener("loopComplete", AnimationCompeted);
     }
 
     // Update is called once per frame

@@ -26,7 +26,7 @@ public class Scene6touch : MonoBehaviour
 
     public DoggyBehavior doggybehavior;
 
-    DragonBones.UnityArmatureComponent obj;
+    DragonBones.UnityArmatureComponent armatureComponent;
 
     private Vector2 MousePos;//记录鼠标位置
     private Vector2 ThisPos;//记录自身位置
@@ -58,9 +58,9 @@ public class Scene6touch : MonoBehaviour
         // Saves the authored sorting order so it can be restored after dragging raises it to 100.
         order = GetComponent<DragonBones.UnityArmatureComponent>().sortingOrder;
 
-        obj = GetComponent<DragonBones.UnityArmatureComponent>();
-        obj.AddEventListener("loopComplete", AnimationCompeted);
-        obj.AddEventListener("frameEvent", AnimationFrame);
+        armatureComponent = GetComponent<DragonBones.UnityArmatureComponent>();
+        armatureComponent.AddEventListener("loopComplete", AnimationCompeted);
+        armatureComponent.AddEventListener("frameEvent", AnimationFrame);
 
         audioSource.clip = audioClip1;
         audioSource.Play();

@@ -28,7 +28,7 @@ public class Scene8Touch : MonoBehaviour
 
     public AnimaFSM doggybehavior;
 
-    UnityArmatureComponent obj;  //骨骼
+    UnityArmatureComponent armatureComponent;  //骨骼
 
     Vector2 MousePos;    //鼠标位置
     Vector2 ThisPos;    //物体原始位置
@@ -65,7 +65,7 @@ public class Scene8Touch : MonoBehaviour
         // dragged.
         order = transform.GetComponent<SpriteRenderer>().sortingOrder;
 
-        obj = GetComponent<UnityArmatureComponent>();
+        armatureComponent = GetComponent<UnityArmatureComponent>();
     }
 
     // Update is called once per frame
