@@ -12,7 +12,7 @@ public class DropEvent : MonoBehaviour
     public GameObject[] obj = new GameObject[4];
 
     private bool isAllCompeted;
-    private bool com;
+    private bool anyUndone;
     private int num;
     private LoadingScene load;
 
@@ -25,17 +25,17 @@ public class DropEvent : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        com = false;
+        anyUndone = false;
         for (int a = 0; a < obj.Length; a++)
         {
             // Every entry must be assigned and carry Collider, or this throws.
             if (!obj[a].GetComponent<Collider>().bActive)
             {
-                com = true;
+                anyUndone = true;
             }
 
         }
-        if (!com)
+        if (!anyUndone)
         {
             isAllCompeted = true;
         }

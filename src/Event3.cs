@@ -48,18 +48,18 @@ public class Event3 : MonoBehaviour
     {
 
 
-        bool x = false;
+        bool anyUnmatched = false;
         // Every entry from index 2 needs Scene3Touch.
         for (int i = 2; i < obj.Length; i++)
         {
             if (!obj[i].gameObject.GetComponent<Scene3Touch>().isTrue)
             {
-                x = true;
+                anyUnmatched = true;
             }
 
         }
         
-            if(!x)
+            if(!anyUnmatched)
             {
                 if (!isPartCompeted)
                 {
@@ -75,15 +75,16 @@ public class Event3 : MonoBehaviour
                     touch.SetActive(true);
                 }
                 
-                // Reuses x, which is false here, so it reflects only the first two entries.
+                // Reuses anyUnmatched, which is false here, so it reflects only the first two
+                // entries.
                 for (int i = 0; i < 2; i++)
                 {
                     if (!obj[i].gameObject.GetComponent<Scene3Touch>().isTrue)
                 {
-                    x = true;
+                    anyUnmatched = true;
                 }
             }
-                if (!x&&!isAllCompeted)
+                if (!anyUnmatched&&!isAllCompeted)
                 {
                     StartCoroutine(Competed());
                 isAllCompeted = true;

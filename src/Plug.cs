@@ -6,34 +6,34 @@ using UnityEngine;
 /// </summary>
 public class Plug : MonoBehaviour
 {
-    bool b;
+    bool shrinking;
     public float scale;
-    float s;
+    float startScale;
     // Start is called before the first frame update
     void Start()
     {
-        s = transform.localScale.x;
+        startScale = transform.localScale.x;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (b)
+        if (shrinking)
         {
             transform.localScale = new Vector2(transform.localScale.x - 0.01f, transform.localScale.y - 0.01f);
 
             // The loop stops just under the start size, so the final scale can sit up to 0.01
             // below the original.
-            if (transform.localScale.x < s)
+            if (transform.localScale.x < startScale)
             {
-                b = false;
+                shrinking = false;
             }
         }
     }
 
     public void SetPlug()
     {
-        b = true;
+        shrinking = true;
 
         // A scale of 1 or less leaves the object at or below its start size, so the shrink ends
         // after one frame.
