@@ -80,7 +80,7 @@ public class DragProp : MonoBehaviour
     public GameObject otherDragonObj;
 
     [Header("管理类选择")]
-    public ManagementStage managementStage = new ManagementStage();
+    public ManagementStage managementStage = ManagementStage.DragManagement;
 
     public bool bDrag;
     public bool bFinish;
