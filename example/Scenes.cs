@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes
 {
-    public static GameObject Object(string name, float x = 0f, float y = 0f, Transform parent = null)
+    public static GameObject Object(string name, float x = 0f, float y = 0f, UnityEngine.Transform parent = null)
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
@@ -16,7 +16,7 @@ public static class Scenes
         return go;
     }
 
-    public static T Add<T>(string name, float x = 0f, float y = 0f, Transform parent = null) where T : Component
+    public static T Add<T>(string name, float x = 0f, float y = 0f, UnityEngine.Transform parent = null) where T : Component
     {
         return Object(name, x, y, parent).AddComponent<T>();
     }

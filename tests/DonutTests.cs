@@ -6,7 +6,7 @@ using Xunit;
 
 public class DonutTests
 {
-    static GameObject Hidden(string name, Transform parent = null)
+    static GameObject Hidden(string name, UnityEngine.Transform parent = null)
     {
         GameObject go = Scenes.Object(name, 0f, 0f, parent);
         go.SetActive(false);

@@ -93,7 +93,7 @@ namespace DragonBones
         }
     }
 
-    public class BoneTransform
+    public class Transform
     {
         public float x;
         public float y;
@@ -101,7 +101,7 @@ namespace DragonBones
 
     public class Bone
     {
-        public readonly BoneTransform global = new BoneTransform();
+        public readonly Transform global = new Transform();
     }
 
     public class Armature : IAnimatable
